@@ -47,6 +47,8 @@ public class Blinker : MonoBehaviour {
 
     void ChangeColor()
     {
+        // One step of Rainbow2's hue cycle.
+        targetImage.color = Color.HSVToRGB(Mathf.PingPong(.25f + Time.time * colorStep, 1f), 1f, 1f);
     }
 
     void ReCheckColor()

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 
 public class PromoCode : MonoBehaviour
 {
+    [SerializeField] string promoCodesUrl = "https://promo.example/promoCodes.json";
     public Text codeText;
     public PromoCodeColl promoCodesColl;
 
@@ -34,8 +35,7 @@ public class PromoCode : MonoBehaviour
 
         if (internetConnEnable)
         {
-            string url = "https://promo.example/promoCodes.json";
-            WWW itemsData = new WWW(url);
+            WWW itemsData = new WWW(promoCodesUrl);
 
             yield return itemsData;
             string itemsDataConvertedString = Encoding.UTF8.GetString(itemsData.bytes);
@@ -81,9 +81,9 @@ public class PromoCode : MonoBehaviour
                 PromoCodeObj promo = new PromoCodeObj();
 
                 yield return promo = promoCodesColl.promocodes.Find(x => x.code == codeText.text);
-                // Find returns the first code equal to the entered text; blanks and mismatches
-                // show message 2.
-                if (promo.code == null || promo.code == string.Empty || promo.code != codeText.text)
+                // Find returns the first code equal to the entered text, or null when none is;
+                // unknown codes, blanks and mismatches show message 2.
+                if (promo == null || promo.code == null || promo.code == string.Empty || promo.code != codeText.text)
                 {
                     UI.ShowMessageUI(2);
                     yield break;

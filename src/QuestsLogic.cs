@@ -91,6 +91,8 @@ public class QuestsLogic : MonoBehaviour
         // from an earlier scene load.
         QuestManagerHelper.questReadyCompleteListeners = 0;
         QuestManagerHelper.questComletedNotification = questReadyComplete;
+        // The quest list is static too, so a new scene load builds it afresh.
+        questColl.Clear();
 
         // Initializing all Quests Logic
         InitializeAllQuests();
