@@ -54,10 +54,11 @@ public static class OtherScenes
 
     public static void BuildEffects()
     {
-        // Rainbow2 from Start; the second one also changes colour each step while active.
+        // Rainbow2 from Start; the button swaps it for Rainbow, so that the two do not both set
+        // the colour. The second one also changes colour each step while active.
         var blinker = Add<Blinker>("Blinker");
         blinker.targetImage = Image("targetImage", blinker.gameObject);
-        Button("Rainbow_btn", blinker.gameObject, () => blinker.StartCoroutine(blinker.Rainbow()));
+        Button("Rainbow_btn", blinker.gameObject, blinker.StopAllCoroutines, () => blinker.StartCoroutine(blinker.Rainbow()));
         var activeBlinker = Add<Blinker>("ActiveBlinker");
         activeBlinker.targetImage = Image("activeTargetImage", activeBlinker.gameObject);
         activeBlinker.changeColorOnActive = true;
@@ -71,18 +72,22 @@ public static class OtherScenes
         Button("ShowRotationEffect_btn", rotation.gameObject, rotation.ShowRotationEffect);
 
         var up = Add<Up_Animating>("Up_Animating");
+        // Hidden until the first Animate_Up, which flips its visibility.
         up.anim_image = Image("anim_image", up.gameObject);
+        up.anim_image.enabled = false;
         up.anim_obj = up.anim_image.gameObject;
         up.anim_Speed = 0.5f;
         up.step_up = 50f;
         Button("Animate_Up_btn", up.gameObject, up.Animate_Up);
 
-        // 14 placeholder prefabs, kept inactive as prefabs are outside the scene.
+        // 14 placeholder prefabs, active themselves (so are their copies) under an inactive holder,
+        // as prefabs are outside the scene.
         var parallax = Add<ParallaxMoving>("ParallaxMoving");
         parallax.speed = 100f;
         parallax.objMovingCollection = new GameObject[14];
+        var prefabs = Obj("Prefabs", parallax.gameObject, false);
         for (int i = 0; i < 14; i++)
-            parallax.objMovingCollection[i] = Image("Star" + i, parallax.gameObject, false).gameObject;
+            parallax.objMovingCollection[i] = Image("Star" + i, prefabs).gameObject;
         parallax.parObj = Obj("parObj", parallax.gameObject);
         parallax.revObj = Obj("revObj", parallax.gameObject);
         parallax.revObj.transform.position = new Vector3(0, 600);

@@ -102,7 +102,8 @@ public static class SlotScene
         dropDownButton.onClick.AddListener(gm.Cancel_Autospin);
         dropDown.spinText_btn = Text("spinText_btn", dropDownButton.gameObject, "Auto");
         var container = Obj("Container", dropDownButton.gameObject);
-        container.AddComponent<RectTransform>();
+        // The list starts closed.
+        container.AddComponent<RectTransform>().localScale = new Vector3(1, 0, 1);
         Button("AutoSpin_5_btn", container, deck.Auto_Spin_5);
         Button("AutoSpin_10_btn", container, deck.Auto_Spin_10);
         Button("AutoSpin_20_btn", container, deck.Auto_Spin_20);

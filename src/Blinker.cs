@@ -103,6 +103,8 @@ public class Blinker : MonoBehaviour {
     /// </summary>
     IEnumerator PreparationToRainbow()
     {
+        // Starts from the image's own colour, so alpha and red keep their values.
+        ReCheckColor();
         float i = 1;
         // With colorStep 0 this loop, and those in ColorUp and ColorDown, never finish.
         while (i >= 0)
