@@ -23,6 +23,11 @@ public class AdReadySetActive : MonoBehaviour
         AdShowtime.OnRewardedShowtime += HideButton;
     }
 
+    private void OnDestroy()
+    {
+        AdShowtime.OnRewardedShowtime -= HideButton;
+    }
+
     private void ShowButton() { objForShow.SetActive(true); }
 
     private void HideButton() { objForShow.SetActive(false); }

@@ -72,9 +72,8 @@ public class AdShowtime : MonoBehaviour
                 Debug.Log("The ad failed to be shown.");
                 break;
         }
-        // Calls the pause handler with the flag itself, so with the override on it pauses only
-        // while not already paused.
-        OnApplicationPause(usePauseOverride);
+        // The ad has closed, so the game resumes if the override paused it.
+        OnApplicationPause(false);
     }
 
     void OnApplicationPause(bool isPaused)

@@ -11,9 +11,9 @@ public class AdsManager : MonoBehaviour
 {    
     public static bool isRewardedVideoAdReady;
     /// <summary>
-    /// Static, so every instance shares one last-applied state.
+    /// The state this instance last applied to its own buttons.
     /// </summary>
-    public static bool changeStatus;
+    public bool changeStatus;
     [Header("Watch rewarded video object with button")]
     [Tooltip("collection setActive")]
     public List<GameObject> adsContainerUI;

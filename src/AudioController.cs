@@ -216,6 +216,7 @@ public class AudioController : MonoBehaviour {
         MaxBet_Sound.mute = muteFlag;
         Spin_End.mute = muteFlag;
         Opening_Sound.mute = muteFlag;
+        Crowd.mute = muteFlag;
     }
     void Mute_Music(bool muteFlag)
     {
@@ -248,6 +249,7 @@ public class AudioController : MonoBehaviour {
         Spin_Sound.mute = muteFlag;
         MaxBet_Sound.mute = muteFlag;
         Spin_End.mute = muteFlag;
+        Crowd.mute = muteFlag;
     }
     /// <summary>
     /// params accepts any number of lists. Sources are stopped as well as muted, so unmuting later

@@ -175,8 +175,10 @@ public class DeckScript : MonoBehaviour
     {
         //check Win
         winInfoCollection = new List<WinInfo>();     //сброс(обнуление) данных о выигрыше
+        // Read before scoring: a bonus in this spin may start free spins.
+        bool isFreeSpin = gameManager.isFreeSpin;
         // Free spins score every payline up to max_line, whatever line count the player chose.
-        if (gameManager.isFreeSpin)
+        if (isFreeSpin)
         {
             CheckWinCombination(gameManager.max_line);
         }
@@ -205,7 +207,7 @@ public class DeckScript : MonoBehaviour
             gameManager.audioController.Play_WinCoins();
             // A big win is at least five times the total bet. Free-spin wins never count, since
             // their x16 factor does not depend on the bet.
-            if (!gameManager.isFreeSpin && (total_winmoney / totalBetDigits >= 5))
+            if (!isFreeSpin && (total_winmoney / totalBetDigits >= 5))
             {
                 bigWinCount++;
                 gameManager.audioController.Play_Crowd();
@@ -316,6 +318,12 @@ public class DeckScript : MonoBehaviour
             // taken.
             yield return StartCoroutine(CoroutineCheckEndAnimation());
             
+            // Free spins won by a bonus now hold the panel and the buttons, and give them back
+            // when they end.
+            if (gameManager.isFreeSpin)
+            {
+                yield break;
+            }
 
             if (!gameManager.isAutoSpin)
             {
@@ -326,7 +334,8 @@ public class DeckScript : MonoBehaviour
             }
         }
 
-        // This cleanup runs on every exit path, including a normal finish after the last spin.
+        // This cleanup runs on every exit path but the hand-over to free spins, including a normal
+        // finish after the last spin.
         gameManager.UI_Text_AutoSpin.text = string.Empty;
         gameManager.Panel_Autospin.SetActive(false);
         gameManager.isAutoSpin = false;
@@ -860,14 +869,16 @@ public class DeckScript : MonoBehaviour
             }
             // The bonus is resolved inside the payout count, before the line money is multiplied
             // and added to the balance. Bonus money is written to the balance and saved first, and
-            // the line win is added on top by the caller.
+            // the line win is added on top by the caller. Free spins that the bonus starts set
+            // isFreeSpin at once, so this spin's kind is read before it.
+            bool isFreeSpin = gameManager.isFreeSpin;
             if (bonusStack != 0)
             {
                 BonusWin(bonusStack);
                 bonusStack = 0;
             }
             // Multipler Free Spin x16(4x4)
-            if (gameManager.isFreeSpin)
+            if (isFreeSpin)
             {
                 return total_winmoney * 16;
             }

@@ -39,7 +39,11 @@ public class PromoCode : MonoBehaviour
 
             yield return itemsData;
             string itemsDataConvertedString = Encoding.UTF8.GetString(itemsData.bytes);
-            yield return promoCodesColl = JsonUtility.FromJson<PromoCodeColl>(itemsDataConvertedString);
+            // A failed or empty download keeps the list already held.
+            if (string.IsNullOrEmpty(itemsData.error) && itemsDataConvertedString != string.Empty)
+            {
+                yield return promoCodesColl = JsonUtility.FromJson<PromoCodeColl>(itemsDataConvertedString);
+            }
         }
         else
         {
@@ -51,8 +55,8 @@ public class PromoCode : MonoBehaviour
     IEnumerator CheckInternetConn()
     {
         WWW data = new WWW("http://google.com");
-        // Yielding a bool only waits one frame, so the test sees whatever has arrived by then.
-        yield return data.bytesDownloaded > 0;
+        // Waits until the request has finished.
+        yield return data;
         if (data.bytesDownloaded > 0)
         {
             internetConnEnable = true;

@@ -520,13 +520,14 @@ public class UILogic : MonoBehaviour
         Vector3 targetScale = new Vector3(1f, 1f, 1f);
         float t = 0;
    
-        // The loop stops before t reaches 1, so the last frame may be slightly below full scale.
+        // The loop stops before t reaches 1, so full scale is set after it.
         while (t < 1f)
         {    
             objForScale.transform.localScale = Vector3.Lerp(actualScale, targetScale, t);
             yield return null;
             t += Time.deltaTime / speed_Scaling;
         }
+        objForScale.transform.localScale = targetScale;
     }
 
     IEnumerator ScaleFallObject(GameObject objForScale)

@@ -14,6 +14,16 @@ public class Up_Animating : MonoBehaviour
     public float anim_Speed;
     public float step_up;
     bool animate;
+    // Where the object rests and its visible colour, kept from the start, since a run leaves the
+    // image transparent and a stopped run may leave it part way up.
+    Vector3 startPos;
+    Vector4 startColor;
+
+    void Awake()
+    {
+        startPos = anim_obj.transform.localPosition;
+        startColor = anim_image.color;
+    }
 
     public void Animate_Up()
     {
@@ -29,6 +39,8 @@ public class Up_Animating : MonoBehaviour
 
     public void Animate_Up(bool showtime)
     {
+        // One loop at a time: the one running stops here.
+        StopAllCoroutines();
         if (showtime)
         {
             animate = true;
@@ -37,8 +49,8 @@ public class Up_Animating : MonoBehaviour
         }
         if (!showtime)
         {
-            // With animate false, a new coroutine only makes the image fully transparent and skips
-            // the loop. A running loop stops after its current cycle.
+            // With animate false, a new coroutine only puts the image back at its start, fully
+            // transparent, and skips the loop.
             animate = false;
             StartCoroutine(MoveFadeObject(anim_obj, anim_image));
             anim_image.enabled = false;
@@ -48,10 +60,8 @@ public class Up_Animating : MonoBehaviour
     IEnumerator MoveFadeObject(GameObject objForMove, Image imgForFade)
     {
         //Initial Variables
-        Vector3 startPos = objForMove.transform.localPosition;
         // The two-argument constructor sets z to 0, so any local z offset is dropped while rising.
         Vector3 targetPos = new Vector3(startPos.x, startPos.y + step_up);
-        Vector4 startColor = imgForFade.color;
         Vector4 targetColor = new Vector4(startColor.x, startColor.y, startColor.z, 0);
 
         //Set initial Position And color

@@ -68,6 +68,18 @@ public class EffectsTests
         Assert.InRange(image.transform.localPosition.y, 20f, 35f);
         Game.Wait(0.5f);
         Assert.Equal((0f, 0f), (image.transform.localPosition.y, image.color.a));
+
+        // Stopped and started again, one run fades in to the visible colour; started again part
+        // way up, it begins back at the start.
+        var up = Game.Get<Up_Animating>("Up_Animating");
+        up.Animate_Up(false);
+        up.Animate_Up(true);
+        Game.Wait(0.6f);
+        Assert.Equal(1f, image.color.a);
+        Game.Wait(1.2f);
+        up.Animate_Up(true);
+        Game.Wait(0.1f);
+        Assert.Equal(0f, image.transform.localPosition.y);
     }
 
     [Fact]

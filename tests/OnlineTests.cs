@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading.Tasks;
 using Assets.RPG_Slot.Scripts;
 using UnityEngine;
 using UnityEngine.UI;
@@ -50,9 +54,16 @@ public class OnlineTests
             CheckCode("WELCOME");
             Assert.Equal("Sorry internet connection not found", Game.Text("BodyMessageUI"));
             Assert.Equal(5000m, Game.Balance());
+
+            // Online, but the list's download fails: the check answers without an error.
+            Game.Web = new WebServerStub.WebServer(new IPEndPoint(IPAddress.Loopback, port), "missing.json");
+            CheckCode("WELCOME");
+            Assert.Equal("Sorry internet connection not found", Game.Text("BodyMessageUI"));
+            Assert.DoesNotContain("Exception", Game.Log.ToString());
         }
         finally
         {
+            Game.Web.Dispose();
             Game.StartWeb(port);
         }
     }
@@ -91,10 +102,27 @@ public class OnlineTests
         Assert.False(Game.Find("RewardedAd_btn").activeSelf);
         Game.Wait(2.5f);
         Assert.True(Game.Find("RewardedAd_btn").activeSelf);
+        // With the pause override, the game paused for the ad resumes once it closes.
+        Game.Get<AdShowtime>("Game Manager").usePauseOverride = true;
+        AdShowtime.PauseOverride(true);
         Game.Click("RewardedAd_btn");
         Assert.Equal("You got 500 coins!", Game.Text("BodyMessageUI"));
         Assert.Equal(5500m, Game.Balance());
         Assert.Equal(5500m, decimal.Parse(PlayerPrefs.GetString("money")));
+        Assert.Equal((1f, 1f), (Time.timeScale, AudioListener.volume));
+
+        // A second manager shows its own ad buttons too.
+        var box = new GameObject("SecondAdBox");
+        box.SetActive(false);
+        var manager = new GameObject("SecondAdsManager").AddComponent<AdsManager>();
+        manager.adsContainerUI = new List<GameObject> { box };
+        manager.adsContainerInteractableUI = new List<Button>();
+        Game.Wait(0.1f);
+        Assert.True(box.activeSelf);
+
+        // A new scene leaves no handler of the old one on the ad event.
+        Game.Load("slot");
+        Assert.Null(typeof(AdShowtime).GetField("OnRewardedShowtime", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
     }
 
     [Fact]
@@ -104,6 +132,12 @@ public class OnlineTests
         {
             DateTime time = NtpClient.GetNetworkTime(new IPEndPoint(IPAddress.Loopback, server.Port));
             Assert.InRange((time - DateTime.Now).TotalSeconds, -2, 2);
+        }
+        // A server that never answers ends in an error, not a wait forever.
+        using (var silent = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+        {
+            var query = Task.Run(() => NtpClient.GetNetworkTime((IPEndPoint)silent.Client.LocalEndPoint));
+            Assert.IsType<SocketException>(Assert.Throws<AggregateException>(() => query.Wait(TimeSpan.FromSeconds(10))).InnerException);
         }
     }
 }

@@ -10,6 +10,7 @@ public class SlotTests
     static readonly int[][] CherryLine = { new[] { 1, 6, 2 }, new[] { 10, 6, 9 }, new[] { 8, 6, 7 }, new[] { 3, 6, 4 }, new[] { 5, 6, 0 } };
     static readonly int[][] WildCherryLine = { new[] { 1, 6, 2 }, new[] { 10, 12, 9 }, new[] { 8, 6, 7 }, new[] { 3, 6, 4 }, new[] { 5, 6, 0 } };
     static readonly int[][] BonusLine = { new[] { 1, 11, 2 }, new[] { 10, 11, 9 }, new[] { 8, 11, 7 }, new[] { 3, 1, 4 }, new[] { 5, 2, 0 } };
+    static readonly int[][] BonusAndCherryLines = { new[] { 6, 11, 2 }, new[] { 6, 11, 9 }, new[] { 6, 11, 7 }, new[] { 6, 1, 4 }, new[] { 6, 2, 0 } };
     static readonly int[][] NoLine = { new[] { 1, 2, 3 }, new[] { 4, 5, 7 }, new[] { 8, 9, 10 }, new[] { 1, 2, 3 }, new[] { 4, 5, 7 } };
 
     static void Play(params (string key, int value)[] saved)
@@ -138,11 +139,15 @@ public class SlotTests
     {
         Play();
         Game.Click("Line_Plus_btn");
-        Game.FixReels(BonusLine);
+        Game.Click("Line_Plus_btn");
+        Game.FixReels(BonusAndCherryLines);
         Game.Click("Spin_btn");
         Game.Wait(0.6f);
         Assert.Equal("You got: 10 Free Spin", Game.Text("BodyMessageUI"));
         Assert.Equal("9 Free Spin Left", Game.Text("UI_Text_AutoSpin"));
+        // The paid spin that won them pays its cherry line by the bet, not x16, and counts as a big win.
+        Assert.Equal("Win: 5,000.00", Game.Text("UI_Text_Win"));
+        Assert.True(Game.Find("BigWinUI").activeSelf);
         decimal before = Game.Balance();
         Game.FixReels(CherryLine);
         Game.Wait(0.5f);
@@ -172,6 +177,16 @@ public class SlotTests
         Game.Wait(10);
         Assert.Equal(960f, PlayerPrefs.GetFloat("exp"));
         Assert.True(Game.Get<Button>("Spin_btn").interactable);
+
+        // Free spins won on the way end the run but keep its panel and the buttons off.
+        Play();
+        Game.Click("Line_Plus_btn");
+        Game.FixReels(BonusLine);
+        Game.Click("AutoSpin_5_btn");
+        Game.Wait(1.7f);
+        Assert.EndsWith("Free Spin Left", Game.Text("UI_Text_AutoSpin"));
+        Assert.True(Game.Find("Panel_Autospin").activeSelf);
+        Assert.False(Game.Get<Button>("Spin_btn").interactable);
     }
 
     [Fact]
@@ -229,6 +244,8 @@ public class SlotTests
     [Fact]
     public void Quests_StopAtTheirGoalAndEachCompletionCountsQuestDone()
     {
+        // The scene's second load counts on its own quests.
+        Game.Load("slot");
         Play(("SpinClick_100", 99));
         Game.FixReels(NoLine);
         Game.Click("Spin_btn");

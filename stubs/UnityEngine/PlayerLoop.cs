@@ -125,6 +125,8 @@ namespace UnityEngine
         {
             foreach (var c in components.ToArray())
                 if (c.on && !c.destroyed) { c.on = false; Send(c, "OnDisable"); }
+            foreach (var c in components.ToArray())
+                if (c.awoken && !c.destroyed) Send(c, "OnDestroy");
             foreach (var co in coroutines) co.done = true;
             coroutines.Clear();
             foreach (var go in objects.ToArray())

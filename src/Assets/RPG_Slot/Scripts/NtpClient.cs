@@ -43,11 +43,13 @@ namespace Assets.RPG_Slot.Scripts
         /// <returns>The current DateTime</returns>
         public static DateTime GetNetworkTime(IPEndPoint ep)
         {
-            //Create Socket
-            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            //Create Socket; it is released on every way out, an error too
+            using Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             // Connect on a UDP socket only fixes the peer for Send and Receive; no handshake
             // happens.
             socket.Connect(ep);
+            // A lost request or reply ends in a SocketException after 3 s instead of a wait forever.
+            socket.ReceiveTimeout = 3000;
 
             //Create the NTP Connection Request Packet
             byte[] ntpData = new byte[48];
