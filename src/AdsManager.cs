@@ -22,7 +22,7 @@ public class AdsManager : MonoBehaviour
 
     private void FixedUpdate()
     {
-        isRewardedVideoAdReady = Advertisement.IsReady("rewardedVideo") ? true : false;
+        isRewardedVideoAdReady = Advertisement.IsReady("rewardedVideo");
         if (isRewardedVideoAdReady)
         {
             // The UI is touched only when readiness changes, not on every physics step.

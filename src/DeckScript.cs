@@ -93,7 +93,7 @@ public class DeckScript : MonoBehaviour
             Debug.Log("TEST Part 4_0:");
             // Scores only the first payline, the middle row.
             CheckWinCombination(1); //формируем this.WinInfo
-            decimal test_winMoney = HowManyWinMoney(winInfoCollection);
+            HowManyWinMoney(winInfoCollection);
             Debug.Log("--------------");
         }
         else
@@ -207,7 +207,7 @@ public class DeckScript : MonoBehaviour
             gameManager.audioController.Play_WinCoins();
             // A big win is at least five times the total bet. Free-spin wins never count, since
             // their x16 factor does not depend on the bet.
-            if (!isFreeSpin && (total_winmoney / totalBetDigits >= 5))
+            if (!isFreeSpin && mult_crit >= 5)
             {
                 bigWinCount++;
                 gameManager.audioController.Play_Crowd();
@@ -280,10 +280,9 @@ public class DeckScript : MonoBehaviour
 
     private IEnumerator AutoSpinLogic(int howManySpins)
     {
-        int howManySpin = howManySpins;
         // The bet is checked before every spin, so the run stops early once the balance is short.
         // An unplayed spin costs nothing.
-        for (int counter = howManySpin; 0 < counter; counter--)
+        for (int counter = howManySpins; 0 < counter; counter--)
         {
             // If autospin has just started we should check next spin or not
             decimal balanceAfterSpin = Convert.ToDecimal(gameManager.UI_Text_Balance.text) - Convert.ToDecimal(gameManager.UI_Text_Total_Bet.text.Substring(10));

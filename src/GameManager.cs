@@ -42,18 +42,17 @@ public class GameManager : MonoBehaviour
         LineHighlight = new List<Image>();
         // Keys 1 to 10 must cover every Bet_Key value, since max_bet_key is 10; a missing key
         // throws on lookup.
-        Dictionary<int, float> tempBetsDict = new Dictionary<int, float>();
-        tempBetsDict.Add(1, 0.10f);
-        tempBetsDict.Add(2, 0.25f);
-        tempBetsDict.Add(3, 0.50f);
-        tempBetsDict.Add(4, 1.00f);
-        tempBetsDict.Add(5, 2.00f);
-        tempBetsDict.Add(6, 5.00f);
-        tempBetsDict.Add(7, 10.0f);
-        tempBetsDict.Add(8, 15.0f);
-        tempBetsDict.Add(9, 30.0f);
-        tempBetsDict.Add(10, 50.0f);
-        Bets = tempBetsDict;
+        Bets = new Dictionary<int, float>();
+        Bets.Add(1, 0.10f);
+        Bets.Add(2, 0.25f);
+        Bets.Add(3, 0.50f);
+        Bets.Add(4, 1.00f);
+        Bets.Add(5, 2.00f);
+        Bets.Add(6, 5.00f);
+        Bets.Add(7, 10.0f);
+        Bets.Add(8, 15.0f);
+        Bets.Add(9, 30.0f);
+        Bets.Add(10, 50.0f);
 
         text_Bet = "Bets: ";
         text_Lines = "Lines: ";
@@ -226,7 +225,7 @@ public class GameManager : MonoBehaviour
         // Overlapping calls each raise the counter, so an earlier call's timer cannot hide lines a
         // later click just showed.
         ShowLineCheck++;
-        UnityEngine.Debug.Log("ChangeLineCount(" + new_count + ")");
+        Debug.Log("ChangeLineCount(" + new_count + ")");
         // Shows the first new_count highlights; ids beyond the list are logged by ShowLine.
         for (int i = 0; i < new_count; ++i)
             ShowLine(i);

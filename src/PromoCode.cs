@@ -15,10 +15,6 @@ public class PromoCode : MonoBehaviour
     bool internetConnEnable;
     GameManager gameManager;
 
-    public PromoCode()
-    {
-    }
-
     void Start()
     {
         // Needs a scene object named "Game Manager" with a GameManager component.
@@ -82,7 +78,7 @@ public class PromoCode : MonoBehaviour
 
             if (promoCodesColl.promocodes.Count >= 1)
             {
-                PromoCodeObj promo = new PromoCodeObj();
+                PromoCodeObj promo;
 
                 yield return promo = promoCodesColl.promocodes.Find(x => x.code == codeText.text);
                 // Find returns the first code equal to the entered text, or null when none is;

@@ -21,7 +21,7 @@ public class Stat
     public int stat_current;
     public int maxStat;
     [System.NonSerialized]
-    public System.Single currMultipler;
+    public float currMultipler;
     private bool isShowNotification;
     public Stat(string _stat_name, Text _stat_curr_Text, Text _stat_winrateBonus_Text, Button _statUp_btn, Text _statUp_btn_text, GameObject _arrowUpAnim_obj, int _stat_current, int _maxStat)
     {

@@ -64,7 +64,7 @@ public class TimeChecker : MonoBehaviour
         foreach (var serviceUrl in TimeServisesColl)
         {
             DateTime time = NtpClient.GetNetworkTime(serviceUrl);
-            Debug.Log(serviceUrl.ToString()+ " = " + time.ToString());
+            Debug.Log(serviceUrl + " = " + time.ToString());
             yield return new WaitForSeconds(0f);
         }
     }

@@ -17,7 +17,7 @@ namespace BenchyInject
             try
             {
                 StackFrame stackFrame = new StackFrame(1, false);
-                System.Reflection.MethodBase methodInfo = stackFrame.GetMethod();
+                MethodBase methodInfo = stackFrame.GetMethod();
                 string callerClassName = methodInfo.DeclaringType.Name;
                 if(caller == null)
                     Benchy.Benchy.BeginInjected(methodName, callerClassName);
@@ -32,7 +32,7 @@ namespace BenchyInject
             try
             {
                 StackFrame stackFrame = new StackFrame(1, false);
-                System.Reflection.MethodBase methodInfo = stackFrame.GetMethod();
+                MethodBase methodInfo = stackFrame.GetMethod();
                 string callerClassName = methodInfo.DeclaringType.Name;
                 if (caller == null)
                     Benchy.Benchy.EndInjected(methodName, callerClassName);
