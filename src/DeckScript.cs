@@ -44,10 +44,8 @@ public class DeckScript : MonoBehaviour
         wayCollecion.Add(new List<Way>{new Way(0,1, 9), new Way(1,2, 9), new Way(2,1, 9), new Way(3,0, 9), new Way(4,1, 9) });
         wayCollecion.Add(new List<Way>{new Way(0,1,10), new Way(1,0,10), new Way(2,1,10), new Way(3,2,10), new Way(4,1,10) });
         
-        // These two lines use id_bonus and id_wild as their combination ids only because the
-        // values match, 11 and 12. They are payline numbers here, not element ids.
-        wayCollecion.Add(new List<Way>{new Way(0,0,id_bonus), new Way(1,1,id_bonus), new Way(2,1,id_bonus), new Way(3,1,id_bonus), new Way(4,0,id_bonus) });
-        wayCollecion.Add(new List<Way>{new Way(0,2,id_wild), new Way(1,1,id_wild), new Way(2,1,id_wild), new Way(3,1,id_wild), new Way(4,2,id_wild) });
+        wayCollecion.Add(new List<Way>{new Way(0,0,11), new Way(1,1,11), new Way(2,1,11), new Way(3,1,11), new Way(4,0,11) });
+        wayCollecion.Add(new List<Way>{new Way(0,2,12), new Way(1,1,12), new Way(2,1,12), new Way(3,1,12), new Way(4,2,12) });
 
         wayCollecion.Add(new List<Way>{new Way(0,0,13), new Way(1,1,13), new Way(2,0,13), new Way(3,1,13), new Way(4,0,13) });
         wayCollecion.Add(new List<Way>{new Way(0,2,14), new Way(1,1,14), new Way(2,2,14), new Way(3,1,14), new Way(4,2,14) });

@@ -52,9 +52,9 @@ public class ParallaxMoving : MonoBehaviour {
         {
             // Int Range excludes 14, so objMovingCollection needs at least 14 prefabs.
             int index = UnityEngine.Random.Range(0, 14);
-            GameObject GO = Instantiate(objMovingCollection[index], new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            GameObject GO = Instantiate(objMovingCollection[index], Vector3.zero, Quaternion.identity);
             GO.transform.SetParent(objForFill.transform);
-            GO.transform.localPosition = new Vector3(0, 0, 0);
+            GO.transform.localPosition = Vector3.zero;
             GO.transform.localScale = new Vector3(1, 1, 0);
             GO.name += i.ToString();
         }

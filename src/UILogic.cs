@@ -517,7 +517,7 @@ public class UILogic : MonoBehaviour
     IEnumerator ScaleGrowObject(GameObject objForScale)
     {
         Vector3 actualScale = new Vector3(0.2f, 0.2f, 0.2f);
-        Vector3 targetScale = new Vector3(1f, 1f, 1f);
+        Vector3 targetScale = Vector3.one;
         float t = 0;
    
         // The loop stops before t reaches 1, so full scale is set after it.
