@@ -101,16 +101,16 @@ public class AudioController : MonoBehaviour {
     {
         Opening_Sound.Stop();
 
-        // flag ends true if any PlayBack source is playing, and the playlist is started only when
-        // none is.
-        bool flag = false;
+        // isPlaylistPlaying ends true if any PlayBack source is playing, and the playlist is started
+        // only when none is.
+        bool isPlaylistPlaying = false;
         foreach (var item in PlayBack)
         {
             if (item.isPlaying)
-                flag = item.isPlaying;
+                isPlaylistPlaying = item.isPlaying;
         }
 
-        if(!flag)
+        if(!isPlaylistPlaying)
             StartCoroutine(PlayBackCoroutine());
     }
     /// <summary>
