@@ -56,7 +56,7 @@ public class Blinker : MonoBehaviour {
         color = targetImage.color;
     }
 
-    #region Task 2
+    #region Hue cycle
     public IEnumerator Rainbow2()
     {
         while (true)
@@ -71,7 +71,7 @@ public class Blinker : MonoBehaviour {
     }
     #endregion
 
-    #region Task 1
+    #region Channel cycle
     public IEnumerator Rainbow()
     {
         //Prepare to rainbow
